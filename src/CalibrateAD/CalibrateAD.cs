@@ -28,11 +28,11 @@ namespace CalibrateAD
 
             // レスポンスは特に見ないため、4bytesもあればいいだろう
             var response = new byte[4];
-            var programcode = new ByteList();
+            var commandBytes = new ByteList();
             foreach (var item in ProgramCode)
             {
-                programcode.CommaText = item;
-                Command.Synchronize(port, programcode.Bytes, ref response);
+                commandBytes.CommaText = item;
+                Command.Synchronize(port, commandBytes.Bytes, ref response);
             }
             Checked = false;
             return base.Run();
